@@ -51,7 +51,7 @@ namespace UnityEngine
     {
         internal bool started;
         public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
-        public void Invoke(string methodName, float time) => Engine.due.Add((this, Engine.frames, Engine.time + time, () => Engine.Send(this, methodName)));
+        public void Invoke(string methodName, float time) => Engine.Later(this, time, () => Engine.Send(this, methodName));
     }
 
     public struct Vector3
@@ -87,18 +87,17 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new();
-        internal static readonly List<Entry> due = new();
-        internal static int frames;
-        internal static float time;
+        static readonly List<Entry> due = new();
+        static int frames;
+        static float time;
         static IEnumerable<MonoBehaviour> Behaviours => objects.SelectMany(g => g.parts).OfType<MonoBehaviour>().ToList();
 
         public static void Send(object target, string message) =>
             target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, null);
 
-        internal static void Step(MonoBehaviour owner, IEnumerator routine)
-        {
-            if (routine.MoveNext()) due.Add((owner, frames, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), () => Step(owner, routine)));
-        }
+        internal static void Step(MonoBehaviour owner, IEnumerator routine) { if (routine.MoveNext()) Later(owner, (routine.Current as WaitForSeconds)?.seconds ?? 0, () => Step(owner, routine)); }
+
+        internal static void Later(MonoBehaviour owner, float delay, Action act) => due.Add((owner, frames, time + delay, act));
 
         public static void Frame(float deltaTime)
         {
