@@ -117,7 +117,8 @@ public class WebService_Logger : WebService
         {
             StaticFromServer = wwwRequest.text;
 
-
+            // Nothing was delivered, so the counters are kept for the next send.
+            yield break;
             
         }
         else if (wwwRequest.text.Length > 0)
@@ -130,8 +131,8 @@ public class WebService_Logger : WebService
             // An empty reply is stored as the text "Null", apart from error text.
             StaticFromServer = "Null";
         }
-        // Runs after every reply, error or not, so the counters always count from the last
-        // completed send; increments made while the request was pending are cleared too.
+        // Runs after every delivered reply, so the counters count from the last delivered
+        // send; increments made while the request was pending are cleared too.
         ResetStats();
     }
     public static void ResetStats()

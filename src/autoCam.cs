@@ -37,12 +37,9 @@ public class autoCam : MonoBehaviour {
 		if  (BS.m_ballMode != BallScript.BallMode.ACTION)
 		{	if (camcam.isActiveAndEnabled){
 				camcam.enabled = false;
+				MC.enabled = true;
 			}
 			return;
-		}
-		
-		if (MC.enabled){
-			MC.enabled = false;
 		}
 		
 		// Plain distance, not squared. Other autoCams read it, so they see the value from this
@@ -51,6 +48,9 @@ public class autoCam : MonoBehaviour {
         
 		if (dSqr >= maxDistance)
 		{
+			if (camcam.enabled){
+				MC.enabled = true;
+			}
 			camcam.enabled = false;
 			
 			return;
@@ -68,6 +68,10 @@ public class autoCam : MonoBehaviour {
 		}
 		
 		transform.rotation = Quaternion.LookRotation(m_ball.position - transform.position,Vector3.up);
+		
+		if (MC.enabled){
+			MC.enabled = false;
+		}
         		
 		if (!camcam.enabled){
 			camcam.enabled = true;

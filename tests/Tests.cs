@@ -33,7 +33,14 @@ public class Tests
         ball.transform.position = new Vector3(0, 0, 60);
         Play(0.2f);
         Assert.False(nearCamera.enabled || farCamera.enabled);
+        Assert.True(main.enabled);
+        ball.transform.position = new Vector3(0, 0, 8);
+        Play(0.2f);
+        Assert.False(main.enabled);
         ball.m_ballMode = IDLE;
+        Play(0.2f);
+        Assert.True(main.enabled);
+        main.enabled = false;
         near.enabled = false;
         Assert.True(main.enabled);
     }
