@@ -10,7 +10,7 @@ public class autoCam : MonoBehaviour {
 	
 	private Transform m_ball;
 	private BallScript BS;
-	private Camera camcam;
+	private Camera m_camera;
     private Camera MC;
 
 	IList<autoCam> cams = new List<autoCam>();
@@ -21,8 +21,8 @@ public class autoCam : MonoBehaviour {
 	{
         MC = Camera.main;
 		cams = FindObjectsOfType<autoCam>();
-		camcam = GetComponent<Camera>();
-		camcam.enabled = false;
+		m_camera = GetComponent<Camera>();
+		m_camera.enabled = false;
 
 
         // The ball is looked up after one second; until then LateUpdate returns early.
@@ -35,8 +35,8 @@ public class autoCam : MonoBehaviour {
 		}
 		
 		if  (BS.m_ballMode != BallScript.BallMode.ACTION)
-		{	if (camcam.isActiveAndEnabled){
-				camcam.enabled = false;
+		{	if (m_camera.isActiveAndEnabled){
+				m_camera.enabled = false;
 				MC.enabled = true;
 			}
 			return;
@@ -48,10 +48,10 @@ public class autoCam : MonoBehaviour {
         
 		if (dSqr >= maxDistance)
 		{
-			if (camcam.enabled){
+			if (m_camera.enabled){
 				MC.enabled = true;
 			}
-			camcam.enabled = false;
+			m_camera.enabled = false;
 			
 			return;
 		}
@@ -62,7 +62,7 @@ public class autoCam : MonoBehaviour {
 		{
 			if (currentCam.dSqr < dSqr && currentCam.dSqr < currentCam.maxDistance )
 			{	
-				camcam.enabled = false;
+				m_camera.enabled = false;
 				return;
 			}
 		}
@@ -73,8 +73,8 @@ public class autoCam : MonoBehaviour {
 			MC.enabled = false;
 		}
         		
-		if (!camcam.enabled){
-			camcam.enabled = true;
+		if (!m_camera.enabled){
+			m_camera.enabled = true;
 		}
 		
 	}
